@@ -52,9 +52,11 @@ namespace UnityEngine
             if (!Input.button)
                 GUI.held = -1;
             Message("OnGUI");
-            foreach (GameObject obj in doomed.ToList())
-                Remove(obj);
-            doomed.Clear();
+            while (doomed.Count > 0)
+            {
+                Remove(doomed[0]);
+                doomed.RemoveAt(0);
+            }
             if (pendingScene != null)
                 Load();
             Time.frames++;
