@@ -22,8 +22,8 @@ public class MobileInput : MonoBehaviour
     //ミッションウィジェットを開く
     public InputMethod  inputMissionButton;
     /// <summary>
-    /// Unlike the other delegates this one has no comment; the PCInput copy calls it every frame
-    /// the left button is held.
+    /// Unlike the other delegates this one has no comment; the PCInput copy calls it when the left
+    /// button goes down.
     /// </summary>
     public InputMethod  inputInfoButton;
 

@@ -59,10 +59,6 @@ public class PCInput : MonoBehaviour
             //pressが登録されていたらメソッドを実行する
             inputPress();
             inputMouseSave();
-            // Mission and info delegates fire every frame the button is held, not just on the
-            // press.
-            inputMissionButton();
-            inputInfoButton();
             
         }
 
@@ -71,6 +67,9 @@ public class PCInput : MonoBehaviour
         {
             //pressが登録されていたらメソッドを実行する
             inputDown();
+            // Mission and info delegates fire once on the press, not every frame it is held.
+            inputMissionButton();
+            inputInfoButton();
         }
 
         //右クリック

@@ -39,11 +39,18 @@ public class SkillDatabase : MonoBehaviour
     private int                                 userSkillNumber     = 0;
 
     /// <summary>
-    /// Kept alive across scene loads. Loading a scene that contains another copy will produce
-    /// duplicates.
+    /// Kept alive across scene loads. A copy in a scene loaded later removes itself, so only the
+    /// first one stays.
     /// </summary>
     private void Awake()
     {
+        //既に引き継がれているデータベースがあれば重複を削除する
+        if ( FindObjectsOfType<SkillDatabase>().Length > 1 )
+        {
+            Destroy( gameObject );
+            return;
+        }
+
         //次のシーンに引き継いでいく用に独立させる
         DontDestroyOnLoad( gameObject );
     }

@@ -162,6 +162,11 @@ public class GameTests
         string view = Play("click StartButton", "wait 0.1");
         Assert.Contains("text Stage: Stage 1\ntext Pins: 10pin", view);
         Assert.DoesNotContain("text Stage:", Play("mouse 960 900", "down"));
+
+        // Shown at the turn's end while the button is still held, it stays until the next press.
+        Play("up");
+        Throw(960, 375);
+        Assert.Contains("text Stage: Stage 1", Play("mouse 960 900", "down", "wait 3.6"));
     }
 
     [Fact]
