@@ -32,8 +32,8 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
 
-        // Components of active objects only.
-        public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+        // Components of active objects only, as GetComponentsInChildren finds them under each root.
+        public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.Roots.SelectMany(root => root.GetComponentsInChildren<T>()).ToArray();
 
         static GameObject Copy(GameObject original, Transform parent, Dictionary<Object, Object> map)
         {
