@@ -45,9 +45,8 @@ public class ResultView : MonoBehaviour
     //パネル表示のオンオフを切り替える
     public void Switch()
     {
-        bool b = true;
         // XOR with true always inverts activeSelf.
-        gameObject.SetActive(gameObject.activeSelf ^ b);
+        gameObject.SetActive(gameObject.activeSelf ^ true);
     }
 
     //文書をパネルに書き込む関数

@@ -97,26 +97,20 @@ public class SkillManager : MonoBehaviour
     //一つ目のスキルの状態を切り替える
     public void        SwitchSkillFrag1()
     {
-        bool    isOn    = true;
-
         // XOR with true flips the flag, with no health check or cost.
-        SkillOn[0]      ^= isOn;
+        SkillOn[0]      ^= true;
     }
 
     //二つ目のスキルの状態を切り替える
     public void        SwitchSkillFrag2()
     {
-        bool    isOn    = true;
-
-        SkillOn[1]      ^= isOn;
+        SkillOn[1]      ^= true;
     }
 
     //三つ目のスキルの状態を切り替える
     public void        SwitchSkillFrag3()
     {
-        bool    isOn    = true;
-
-        SkillOn[2]      ^= isOn;
+        SkillOn[2]      ^= true;
     }
 
     

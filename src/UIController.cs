@@ -63,7 +63,6 @@ public class UIController : MonoBehaviour {
     void Start(){
 
         // Three buttons all open the same option widget.
-        bool Toggle = true;
         menuOpenButton.onClick   .AddListener( optionController.ShowWidget);
         activeDeathblowButton.onClick    .AddListener(ballController.ActiveDeathBlow);
         showScoreBoardButton.onClick    .AddListener(optionController.ShowWidget);
@@ -72,7 +71,7 @@ public class UIController : MonoBehaviour {
 
         // Flips the serialized value once here because ControlGatterLane flips it again, so the
         // lane starts in the Inspector's state.
-        gatterOnOff ^= Toggle;
+        gatterOnOff ^= true;
         // Must run after the flip above; skipping either leaves the lane's active state opposite
         // to the serialized setting.
         ControlGatterLane();
@@ -101,8 +100,7 @@ public class UIController : MonoBehaviour {
     /// Each call inverts gatterOnOff and shows or hides the gutter lane to match.
     /// </summary>
     private void ControlGatterLane( ){
-        bool Toggle = true;
-        gatterOnOff ^= Toggle;
+        gatterOnOff ^= true;
         gatterLane.SetActive( gatterOnOff);
     }
     public void SetCombo(int nCom) {

@@ -71,7 +71,6 @@ public class UserInfomationViewer : MonoBehaviour
     /// </summary>
     public void Switch()
     {
-        bool Toggle = true;
-        this.gameObject.SetActive( this.gameObject.activeSelf ^ Toggle);    //XOR
+        this.gameObject.SetActive( this.gameObject.activeSelf ^ true);    //XOR
     }
 }
