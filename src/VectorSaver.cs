@@ -3,9 +3,9 @@ using UnityEngine;
 public class VectorSaver : MonoBehaviour {
 
     private int saveFrame;
-    private int SAVE_MAX_FRAME = 180;
+    private const int SAVE_MAX_FRAME = 180;
 
-    private Vector3[] positionList = new Vector3[180];
+    private Vector3[] positionList = new Vector3[SAVE_MAX_FRAME];
     void Start() {
 
         InitVectorList();
